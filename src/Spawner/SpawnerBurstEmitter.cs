@@ -1,0 +1,53 @@
+using PelsaLio.Common;
+using UnityEngine;
+
+namespace PelsaLio.Spawner {
+
+    /// <summary>
+    /// Every Periodicity seconds, spawns a random number of objects between CountFrom and CountTo.
+    /// </summary>
+    public class SpawnerBurstEmitter : SpawnerEmitter {
+
+        public float Periodicity = 1;
+        public int CountFrom = 1;
+        public int CountTo = 1;
+
+        protected float currentPeriodicity;
+        protected int currentCountFrom;
+        protected int currentCountTo;
+
+        protected override void Awake() {
+            base.Awake();
+
+            onParametersUpdate();
+        }
+
+        /// <summary>
+        /// Recomputed whenever Count, Intensity or Spawner changes.
+        /// </summary>
+        protected override void onParametersUpdate() {
+            base.onParametersUpdate();
+
+            // The multiplier is truncated to int before multiplying, so a mapping result of 0.9
+            // gives a count of zero.
+            currentCountFrom = CountFrom * (int)NormilizedIntensityUtils.Get(this.Count);
+            currentCountTo = CountTo * (int)NormilizedIntensityUtils.Get(this.Count);
+            currentPeriodicity = Periodicity * NormilizedIntensityUtils.Get(this.Intensity);
+        }
+
+        protected float currentTime = 0;
+
+        void Update() {
+            currentTime += Time.deltaTime;
+
+            // Spawns at most once per frame, so a long frame loses the extra periods instead of
+            // catching up.
+            if (currentTime > currentPeriodicity) {
+                currentTime -= currentPeriodicity;
+                // The int overload of Random.Range excludes CountTo, so with 1 and 1 the result is
+                // always 1.
+                Spawner.Spawn(UnityEngine.Random.Range(currentCountFrom, currentCountTo));
+            }
+        }
+    }
+}

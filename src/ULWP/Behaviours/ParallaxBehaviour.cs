@@ -1,0 +1,18 @@
+using UnityEngine;
+using PelsaLio.ULWP.Camera;
+
+namespace PelsaLio.ULWP.Behaviours
+{
+    public class ParallaxBehaviour : MonoBehaviour
+    {
+        void Start()
+        {
+
+        }
+
+        void Update()
+        {
+
+        }
+    }
+}
