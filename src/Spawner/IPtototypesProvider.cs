@@ -1,0 +1,7 @@
+using UnityEngine;
+
+namespace PelsaLio.Spawner {
+    public interface IPtototypesProvider {
+        GameObject GetRandom();
+    }
+}
