@@ -228,7 +228,7 @@ public static class Example {
         GameObject background = Make("Background", null, new Vector3(0, 0, 5));
         SpriteRenderer backgroundRenderer = background.AddComponent<SpriteRenderer>();
         backgroundRenderer.material = MakeMaterial("Background");
-        background.AddComponent<ParallaxBehaviour>();
+        EngineHost.SetField(background.AddComponent<ParallaxBehaviour>(), "shift", new Vector3(-1, -0.5f, 0));
 
         GameObject stars = Make("Stars", null, new Vector3(0, 3, 2));
         ParticleSystem starParticles = stars.AddComponent<ParticleSystem>();

@@ -103,6 +103,10 @@ public class LightningController : MonoBehaviour {
 		if (points != null)
 		{
 			SetLigtningState(true);
+			foreach (var bolt in bolts)
+			{
+				bolt.GetComponent<LineRenderer>().widthMultiplier = Width;
+			}
 			var touch1 = TouchToWorldPosition(points[0].Position);
 			transform.position = touch1;
 			if (points.Length == 1)

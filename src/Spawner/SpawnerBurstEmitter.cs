@@ -28,11 +28,11 @@ namespace PelsaLio.Spawner {
         protected override void onParametersUpdate() {
             base.onParametersUpdate();
 
-            // The multiplier is truncated to int before multiplying, so a mapping result of 0.9
-            // gives a count of zero.
-            currentCountFrom = CountFrom * (int)NormilizedIntensityUtils.Get(this.Count);
-            currentCountTo = CountTo * (int)NormilizedIntensityUtils.Get(this.Count);
-            currentPeriodicity = Periodicity * NormilizedIntensityUtils.Get(this.Intensity);
+            // The product is truncated, so a mapping result of 0.9 turns a count of 10 into 9. A
+            // higher Intensity shortens the period, and Intensity 0 never bursts.
+            currentCountFrom = (int)(CountFrom * NormilizedIntensityUtils.Get(this.Count));
+            currentCountTo = (int)(CountTo * NormilizedIntensityUtils.Get(this.Count));
+            currentPeriodicity = Periodicity / NormilizedIntensityUtils.Get(this.Intensity);
         }
 
         protected float currentTime = 0;

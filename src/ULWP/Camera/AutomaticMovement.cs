@@ -26,7 +26,7 @@ namespace PelsaLio.ULWP.Camera
                 if (pos.x >= 1 || pos.x <= 0)
                 {
                     speed.x *= -1;
-                    if (pos.x > 1)
+                    if (pos.x >= 1)
                     {
                         pos.x = 1;
                     }
@@ -42,7 +42,7 @@ namespace PelsaLio.ULWP.Camera
                 if (pos.y >= 1 || pos.y <= 0)
                 {
                     speed.y *= -1;
-                    if (pos.y > 1)
+                    if (pos.y >= 1)
                     {
                         pos.y = 1;
                     }

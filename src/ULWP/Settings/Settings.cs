@@ -70,12 +70,14 @@ namespace PelsaLio.ULWP.Settings {
 		}
 
 		/// <summary>
-		/// Removing the last delegate leaves a null entry under the key; ContainsKey still finds
-		/// it, so Invoke on that key would throw.
+		/// Removing the last delegate removes the key.
 		/// </summary>
 		public static void UnregisterListener(string key, OnSettingChangeCallback callback){
 			if(onSettingChangeListeners.ContainsKey(key)){
 				onSettingChangeListeners[key] -= callback;
+				if(onSettingChangeListeners[key] == null){
+					onSettingChangeListeners.Remove(key);
+				}
 			}
 		}
 
