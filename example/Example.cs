@@ -43,24 +43,24 @@ public static class Example {
         Console.WriteLine(USAGE);
         string line;
         while ((line = Console.ReadLine()) != null) {
-            string[] words = line.Trim().Split(new char[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
+            string[] words = line.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
             if (words.Length == 0 || words[0].StartsWith("#")) {
                 continue;
             }
             try {
-                Handle(words, line.Trim().Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries));
+                Handle(words);
             } catch (Exception e) {
                 Console.WriteLine(e.Message + "; " + USAGE);
             }
         }
     }
 
-    private static void Handle(string[] words, string[] all) {
+    private static void Handle(string[] words) {
         switch (words[0]) {
             case "touch":
                 List<Touch> touches = new List<Touch>();
-                for (int i = 1; i + 1 < all.Length; i += 2) {
-                    touches.Add(new Touch { position = new Vector2(float.Parse(all[i]), float.Parse(all[i + 1])) });
+                for (int i = 1; i + 1 < words.Length; i += 2) {
+                    touches.Add(new Touch { position = new Vector2(float.Parse(words[i]), float.Parse(words[i + 1])) });
                 }
                 Input.touches = touches.ToArray();
                 break;
@@ -68,16 +68,16 @@ public static class Example {
                 Input.touches = null;
                 break;
             case "tilt":
-                Input.acceleration = new Vector3(float.Parse(all[1]), float.Parse(all[2]), float.Parse(all[3]));
+                Input.acceleration = new Vector3(float.Parse(words[1]), float.Parse(words[2]), float.Parse(words[3]));
                 break;
             case "set":
-                ChangeSetting(words[1], words.Length > 2 ? words[2] : string.Empty);
+                ChangeSetting(words[1], string.Join(" ", words, 2, words.Length - 2));
                 break;
             case "size":
-                LiveWallpaper.RaiseDesiredSizeChanged(int.Parse(all[1]), int.Parse(all[2]));
+                LiveWallpaper.RaiseDesiredSizeChanged(int.Parse(words[1]), int.Parse(words[2]));
                 break;
             case "frames":
-                RunFrames(int.Parse(all[1]), all.Length > 2 ? float.Parse(all[2]) : 1 / 30f);
+                RunFrames(int.Parse(words[1]), words.Length > 2 ? float.Parse(words[2]) : 1 / 30f);
                 Console.Write(Describe());
                 break;
             default:
