@@ -83,5 +83,11 @@ public class CameraTests : SceneTest {
         Assert.True(camera.orthographic);
         AssertVector(new Vector3(0, 0, -10), camera.transform.position);
         AssertVector(new Vector3(0.5f, 0.5f, 0.5f), CameraController.Scrolling);
+
+        CameraTests reloaded = new CameraTests();
+        reloaded.rig.SetActive(true);
+        CameraController.Scrolling = new Vector3(1, 1, 0.5f);
+        EngineHost.RunFrame(0.1f);
+        AssertVector(new Vector3(2, 1, -10), reloaded.camera.transform.position);
     }
 }

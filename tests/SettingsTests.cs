@@ -30,6 +30,14 @@ public class SettingsTests : SceneTest {
         Settings.UnregisterListener("Title", keyListener);
         EventsProxy.HandleMessage("ulwp.settings", "onSettingChange", "key=Title&value=c");
         Assert.Equal("global Title=c", heard[heard.Count - 1]);
+
+        FloatProbe probe = Make("Probe").AddComponent<FloatProbe>();
+        probe.SettingKey = "Speed";
+        probe.gameObject.SetActive(true);
+        Object.Destroy(probe.gameObject);
+        EngineHost.RunFrame(0.1f);
+        EventsProxy.HandleMessage("ulwp.settings", "onSettingChange", "key=Speed&value=2");
+        Assert.Equal(-1f, probe.Value);
     }
 
     [Fact]

@@ -120,6 +120,16 @@ public class SpawnerTests : SceneTest {
             EngineHost.RunFrame(0.125f);
         }
         Assert.Equal(5 * 5, Clones());
+
+        burst.Periodicity = 0.1f;
+        burst.CountFrom = 1;
+        burst.CountTo = 2;
+        burst.Count = 0.5f;
+        burst.Intensity = 0.5f;
+        for (int i = 0; i < 20; i++) {
+            EngineHost.RunFrame(0.125f);
+        }
+        Assert.InRange(Clones() - 5 * 5, 21, 40);
     }
 
     [Fact]

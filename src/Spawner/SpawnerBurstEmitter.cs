@@ -44,9 +44,9 @@ namespace PelsaLio.Spawner {
             // catching up.
             if (currentTime > currentPeriodicity) {
                 currentTime -= currentPeriodicity;
-                // The int overload of Random.Range excludes CountTo, so with 1 and 1 the result is
-                // always 1.
-                Spawner.Spawn(UnityEngine.Random.Range(currentCountFrom, currentCountTo));
+                // The int overload of Random.Range excludes its maximum, so 1 is added to include
+                // CountTo.
+                Spawner.Spawn(UnityEngine.Random.Range(currentCountFrom, currentCountTo + 1));
             }
         }
     }

@@ -235,6 +235,8 @@ namespace PelsaLio.ULWP.Camera
         {
             // The event is static, so it would keep calling this object after it is destroyed.
             LostPolygon.uLiveWallpaper.LiveWallpaper.DesiredSizeChanged -= OnDesiredSizeChanged;
+            // The scroller is static too, so the next controller falls back to its own default.
+            scroller = null;
         }
 
         protected void OnDesiredSizeChanged(int desiredWidth, int desiredHeight)

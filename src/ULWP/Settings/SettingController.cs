@@ -14,6 +14,10 @@ namespace PelsaLio.ULWP.Settings {
             Settings.RegisterListener(SettingKey, OnSettingChange);
         }
 
+        protected virtual void OnDestroy() {
+            Settings.UnregisterListener(SettingKey, OnSettingChange);
+        }
+
         public abstract void OnSettingChange(string key, string value);
     }
 }
