@@ -141,13 +141,11 @@ namespace PelsaLio.Spawner {
         /// Configurators are gathered once in Start; components added later are not picked up.
         /// </summary>
         protected virtual void Start() {
-            var confs = GetComponentsInChildren<ISpawnParamatersConfigurator>();
-            foreach (var conf in confs) {
+            foreach (var conf in GetComponentsInChildren<ISpawnParamatersConfigurator>()) {
                 SpawnParametersConfigrators.Add(conf);
             }
 
-            var confs2 = GetComponentsInChildren<ISpawnedObjectConfigurator>();
-            foreach (var conf in confs2) {
+            foreach (var conf in GetComponentsInChildren<ISpawnedObjectConfigurator>()) {
                 SpawnedObjectConfigurators.Add(conf);
             }
 
