@@ -19,14 +19,13 @@ public class LightningSparksIntensitySetting : NormalizedFloatSettingController 
 	
 	public override void OnSettingChange(string key, float value)
 	{
-		float multiplayer = NormilizedIntensityUtils.Get(value);
+		float multiplier = NormilizedIntensityUtils.Get(value);
 		for (int i = 0; i < targetParticleSystems.Length; i++)
 		{
 			var emission = targetParticleSystems[i].emission;
 			// Replaces the rate with a constant of base times multiplier, so repeated changes
 			// never compound.
-			var intensity = new ParticleSystem.MinMaxCurve(baseIntensity[i] * multiplayer);
-			emission.rate = intensity;
+			emission.rate = new ParticleSystem.MinMaxCurve(baseIntensity[i] * multiplier);
 		}
 	}
 }

@@ -30,8 +30,7 @@ namespace PelsaLio.ULWP.Settings {
                 var emission = targetParticleSystem.emission;
                 // The value is clamped to 0..100 and divided by 100 before mapping; for example
                 // 250 becomes 1.
-                var rate = new ParticleSystem.MinMaxCurve(baseIntensity * Common.NormilizedIntensityUtils.Get(Mathf.Clamp(value, 0, 100) / 100f));
-                emission.rate = rate;
+                emission.rate = new ParticleSystem.MinMaxCurve(baseIntensity * Common.NormilizedIntensityUtils.Get(Mathf.Clamp(value, 0, 100) / 100f));
             } else {
                 LogWarning();
             }
