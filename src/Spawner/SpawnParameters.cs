@@ -127,16 +127,16 @@ namespace PelsaLio.Spawner {
         /// Returns Euler angles drawn per axis between rot1 and rot2.
         /// </summary>
         public class RandomRotation : ARotation {
-            protected Vector3 startScale;
+            protected Vector3 startRotation;
             protected Vector3 size;
 
             public RandomRotation(Vector3 rot1, Vector3 rot2) {
-                startScale = rot1;
+                startRotation = rot1;
                 size = rot2 - rot1;
             }
 
             public override Vector3 GetRotation() {
-                return new Vector3(startScale.x + UnityEngine.Random.value * size.x, startScale.y + UnityEngine.Random.value * size.y, startScale.z + UnityEngine.Random.value * size.z);
+                return new Vector3(startRotation.x + UnityEngine.Random.value * size.x, startRotation.y + UnityEngine.Random.value * size.y, startRotation.z + UnityEngine.Random.value * size.z);
             }
 
         }
