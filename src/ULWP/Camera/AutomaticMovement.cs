@@ -15,7 +15,7 @@ namespace PelsaLio.ULWP.Camera
 
         public override void OnUpdate()
         {
-            Vector2 pos = (Vector2)CameraController.Scrolling;
+            Vector2 pos = CameraController.Scrolling;
             // The ratio runs from 0 to 4, so the setting can stop or quadruple the drift.
             pos += Time.deltaTime * speed * CameraController.AutomaticMovementSpeedRatio;
 
