@@ -14,7 +14,7 @@ namespace PelsaLio.Spawner {
         /// </summary>
         public void Configure(SpawnParameters parameters) {
 
-            Vector3 rotFrom = new Vector3(0, 0, 0);
+            Vector3 rotFrom = Vector3.zero;
             Vector3 rotTo = new Vector3(RotateX ? 360 : 0, RotateY ? 360 : 0, RotateZ ? 360 : 0);
 
             parameters.Rotation = new SpawnParameters.RandomRotation(rotFrom, rotTo);
